@@ -174,7 +174,7 @@ namespace torneLin
             this.MinimizeBox = false;
             this.Name = "Form2";
             this.Text = "torneLin";
-            this.GotFocus += new System.EventHandler(this.Form2_GotFocus);
+            this.Activated += new System.EventHandler(this.Form2_GotFocus);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

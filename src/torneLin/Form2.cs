@@ -16,8 +16,8 @@ namespace torneLin
         public static bool goToInfo = false;
         public static int type = Form1.type;
 
-        public string strType1 = "Enter Customer nr.";
-        public string strType2 = "Enter Project nr.";
+        public string strType1 = "Enter Project nr.";
+        public string strType2 = "Enter Customer nr.";
         public string strType3 = "Enter Order nr.";
         public string strType4 = "Enter Reference.";
         public string strType5 = "Enter Reception nr.";
@@ -50,8 +50,8 @@ namespace torneLin
 
         public static bool hasReciever;
 
-        public static string foundReciever;
-        public static string foundCustomer;
+        public static string foundReciever = "";
+        public static string foundCustomer = "";
         public static string foundCustomerNumber;
         public static string foundCustomerName;
         public static string foundReceiverNumber;
@@ -896,7 +896,7 @@ namespace torneLin
                     labelForm2Info3.Update();
                     labelForm2Info4.Update();
                     GetCustomerslist();
-                    form2ReloadCustomers = 3;
+                    Form1.form2ReloadCustomers = 3;
                 }
 
                 if (Form1.form2ReloadJobs == 1)
@@ -906,7 +906,7 @@ namespace torneLin
                     labelForm2Info3.Update();
                     labelForm2Info4.Update();
                     GetWorkList();
-                    form2ReloadJobs = 3;
+                    Form1.form2ReloadJobs = 3;
                 }
 
                 if (Form1.form2ReloadReceivers == 1)
@@ -916,11 +916,10 @@ namespace torneLin
                     labelForm2Info3.Update();
                     labelForm2Info4.Update();
                     GetReceiverslist();
-                    form2ReloadReceivers = 3;
+                    Form1.form2ReloadReceivers = 3;
                 }
 
-                // foundCustomer is only ever set to "" in this file. The compare assumes it is not
-                // null.
+                // foundCustomer is only ever set to "" in this file.
                 if (foundCustomer != "")
                 {
                     labelForm2Info2.Text = foundCustomerName;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using System.Xml.XPath;
-using torneLin.appConfig;
+using appConfig;
 
 namespace torneLin
 {

@@ -91,7 +91,7 @@ namespace torneLin
             this.Controls.Add(this.treeView1);
             this.Name = "Form4";
             this.Text = "torneLin";
-            this.GotFocus += new EventHandler(Form4_GotFocus);
+            this.Activated += new EventHandler(Form4_GotFocus);
             this.ResumeLayout(false);
 		}
         

@@ -34,7 +34,7 @@ namespace torneLinBatch.Tests
         public DialogResult answer = DialogResult.OK;
         private System.Windows.Forms.Timer answering = new System.Windows.Forms.Timer();
 
-        /// <param name="settings">"Key=Value" over the shipped defaults</param>
+        /// <param name="settings">"Key=Value" over the defaults below</param>
         public Ui(params string[] settings)
         {
             ConfigurationSettings.AppSettings = new NameValueCollection();

@@ -37,10 +37,10 @@ namespace torneLin
         public static int form2ReloadJobs;
         public static int form2ReloadReceivers;
 
-        public static ArrayList storedItemsList;
-        public static ArrayList purchaseOrdersList;
-        public static ArrayList salesOrdersList;
-        public static ArrayList foundItemsList;
+        private static ArrayList storedItemsList;
+        private static ArrayList purchaseOrdersList;
+        private static ArrayList salesOrdersList;
+        private static ArrayList foundItemsList;
 
         public Form2 secondForm;
         public Form4 fourthForm;

@@ -60,7 +60,7 @@ namespace torneLinBatch.Tests
                 Ui.Call(form2, "ButtonSearchJob_Click", null, null);
                 Assert.Equal("No job found containing : xyz", ui.messages.Single());
 
-                Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "works";
+                Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "Works";
                 Ui.Call(form2, "ButtonSearchJob_Click", null, null);
                 Form form6 = ui.Open("Form6");
                 ui.Choose(form6, "123 : road works");
@@ -91,7 +91,7 @@ namespace torneLinBatch.Tests
             using (Ui ui = new Ui("DefaultType=10"))
             {
                 Form form2 = ui.Header();
-                Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "smiðja";
+                Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "Smiðja";
                 Ui.Call(form2, "ButtonSearchCustomer_Click", null, null);
                 Form form5 = ui.Open("Form5");
                 ui.Choose(form5, "300 : bátasmiðja");

@@ -1167,7 +1167,7 @@ namespace torneLin
 
         /// <summary>
         /// This is a partial search: any stored job line containing the typed text as a substring
-        /// is listed in Form6. Stored lines are lowercase and the typed text is used as typed.
+        /// is listed in Form6. Stored lines are lowercase, so the typed text is lowercased too.
         /// </summary>
         private void ButtonSearchJob_Click(object sender, EventArgs e)
         {
@@ -1193,7 +1193,7 @@ namespace torneLin
                     for (int i = 0; i < l; i++) // Loop through List with for
                     {
                         string storedLine = storedWorkList[i].ToString();
-                        if (storedLine.Contains(textBoxForm2Info.Text))
+                        if (storedLine.Contains(textBoxForm2Info.Text.ToLower()))
                         {
                             tempArray.Add(storedLine);
                         }
@@ -1258,7 +1258,7 @@ namespace torneLin
                     for (int i = 0; i < l; i++ )// Loop through List with for
                     {
                         string storedLine = storedCustomersList[i].ToString();
-                        if (storedLine.Contains(textBoxForm2Info.Text))
+                        if (storedLine.Contains(textBoxForm2Info.Text.ToLower()))
                         {
                             tempArray.Add(storedLine);
                         }

@@ -64,9 +64,10 @@ namespace torneLinBatch.Tests
         private static readonly string[] settings = { "URL=http://office/", "URL2=http://office2/", "UserName=anna", "Password=pw", "DefaultMaxAmount=250", "DefaultType=7", "DefaultWarehouse=3", "DefaultWarehouse2=4", "UseIsl=true", "ShowPriceWithoutTax=true", "QuickScan=false", "UseKmReferenceOnJob=false", "HideTypes=8,9", "UseKgInBarcode=false", "DeviceNr=12" };
 
         [Fact]
-        public void LoadConfigTakesTheFirstFolderThatHasTheFile()
+        public void LoadConfigTakesTheFirstFolderThatHasTheFileAndReadsItsAddEntries()
         {
             using (ConfigFolders folders = new ConfigFolders())
+            using (Ui ui = new Ui())
             {
                 folders.Write(2, "DeviceNr=3");
                 folders.Write(1, "DeviceNr=2");
@@ -76,6 +77,11 @@ namespace torneLinBatch.Tests
                 folders.Write(0, "DeviceNr=1");
                 ConfigurationSettings.LoadConfig();
                 Assert.Equal("1", ConfigurationSettings.AppSettings["DeviceNr"]);
+
+                File.WriteAllText(ConfigFolders.folders[0] + "torneLinBatch.exe.config",
+                    "<configuration><appSettings><clear /><!-- device --><add key=\"DeviceNr\" value=\"4\" /></appSettings></configuration>");
+                ConfigurationSettings.LoadConfig();
+                Assert.Equal("4", ConfigurationSettings.AppSettings["DeviceNr"]);
             }
         }
 

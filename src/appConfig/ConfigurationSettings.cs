@@ -60,11 +60,14 @@ namespace appConfig
                 AppSettings = new NameValueCollection();
                 foreach (XmlNode element in elements) // element = appSettings
                 {
-                    // Every child node is read as an add entry. A comment or text node inside
-                    // appSettings has no attributes, so this throws and the remaining keys are
-                    // never loaded.
+                    // Only add entries are read. A comment, text node or clear/remove element
+                    // inside appSettings is passed over.
                     foreach (XmlNode node in element.ChildNodes) // node = add
                     {
+                        if (node.Name != "add")
+                        {
+                            continue;
+                        }
                         // Add the configuration value to our fields.
                         AppSettings.Add(((XmlNode)node.Attributes["key"]).Value, ((XmlNode)node.Attributes["value"]).Value);
                     }

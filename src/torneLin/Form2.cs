@@ -491,7 +491,7 @@ namespace torneLin
                                 foundReceivers.Add(storedLine);
                             }
                         }
-                        else
+                        else if (foundReceivers.Count == 0) // another customer's line, and no receiver found yet
                         {
                             buttonForm2Ok.Enabled = true;
                             buttonForm2Cancel.Enabled = false;

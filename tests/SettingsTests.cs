@@ -66,6 +66,7 @@ namespace torneLinBatch.Tests
         [Fact]
         public void LoadConfigTakesTheFirstFolderThatHasTheFileAndReadsItsAddEntries()
         {
+            // Ui closes the message box that a failed load shows
             using (ConfigFolders folders = new ConfigFolders())
             using (Ui ui = new Ui())
             {

@@ -59,6 +59,7 @@ namespace torneLinBatch.Tests
                 Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "xyz";
                 Ui.Call(form2, "ButtonSearchJob_Click", null, null);
                 Assert.Equal("No job found containing : xyz", ui.messages.Single());
+                ui.Open("Form2"); // as a user goes on once the box has closed
 
                 Ui.Find<TextBox>(form2, "textBoxForm2Info").Text = "Works";
                 Ui.Call(form2, "ButtonSearchJob_Click", null, null);

@@ -69,7 +69,7 @@ namespace appConfig
                             continue;
                         }
                         // Add the configuration value to our fields.
-                        AppSettings.Add(((XmlNode)node.Attributes["key"]).Value, ((XmlNode)node.Attributes["value"]).Value);
+                        AppSettings.Add(node.Attributes["key"].Value, node.Attributes["value"].Value);
                     }
                 }
             }
@@ -90,8 +90,7 @@ namespace appConfig
         {
             try
             {
-                String sIconPath = torneLin.Form1.mainProgramPath;
-                String path = System.IO.Path.Combine(sIconPath, "torneLinBatch.exe.config");
+                String path = System.IO.Path.Combine(torneLin.Form1.mainProgramPath, "torneLinBatch.exe.config");
 
                 XmlDocument ConfigurationSectionFileXml = new XmlDocument();
 
@@ -104,65 +103,65 @@ namespace appConfig
                 foreach (XmlNode node in nodes) // node = add
                 {
                     // Update the configuration value.
-                    if (((XmlNode)node.Attributes["key"]).Value == "URL")
+                    if (node.Attributes["key"].Value == "URL")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = URL;
+                        node.Attributes["value"].Value = URL;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "URL2")
+                    else if (node.Attributes["key"].Value == "URL2")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = URL2;
+                        node.Attributes["value"].Value = URL2;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "UserName")
+                    else if (node.Attributes["key"].Value == "UserName")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = UserName;
+                        node.Attributes["value"].Value = UserName;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "Password")
+                    else if (node.Attributes["key"].Value == "Password")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = Password;
+                        node.Attributes["value"].Value = Password;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DefaultMaxAmount")
+                    else if (node.Attributes["key"].Value == "DefaultMaxAmount")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultMaxAmount;
+                        node.Attributes["value"].Value = DefaultMaxAmount;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DefaultType")
+                    else if (node.Attributes["key"].Value == "DefaultType")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultType;
+                        node.Attributes["value"].Value = DefaultType;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DefaultWarehouse")
+                    else if (node.Attributes["key"].Value == "DefaultWarehouse")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultWarehouse;
+                        node.Attributes["value"].Value = DefaultWarehouse;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DefaultWarehouse2")
+                    else if (node.Attributes["key"].Value == "DefaultWarehouse2")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultWarehouse2;
+                        node.Attributes["value"].Value = DefaultWarehouse2;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "UseIsl")
+                    else if (node.Attributes["key"].Value == "UseIsl")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = UseIsl;
+                        node.Attributes["value"].Value = UseIsl;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "ShowPriceWithoutTax")
+                    else if (node.Attributes["key"].Value == "ShowPriceWithoutTax")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = ShowPriceWithoutTax;
+                        node.Attributes["value"].Value = ShowPriceWithoutTax;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "QuickScan")
+                    else if (node.Attributes["key"].Value == "QuickScan")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = QuickScan;
+                        node.Attributes["value"].Value = QuickScan;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "UseKmReferenceOnJob")
+                    else if (node.Attributes["key"].Value == "UseKmReferenceOnJob")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = useKm;
+                        node.Attributes["value"].Value = useKm;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "HideTypes")
+                    else if (node.Attributes["key"].Value == "HideTypes")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = hideTypes;
+                        node.Attributes["value"].Value = hideTypes;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "UseKgInBarcode")
+                    else if (node.Attributes["key"].Value == "UseKgInBarcode")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = useKg;
+                        node.Attributes["value"].Value = useKg;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DeviceNr")
+                    else if (node.Attributes["key"].Value == "DeviceNr")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DeviceNr;
+                        node.Attributes["value"].Value = DeviceNr;
                     }
                 }
                 // The file is rewritten only after every node has been updated. If an earlier step
@@ -185,8 +184,7 @@ namespace appConfig
         {
             try
             {
-                String sIconPath = torneLin.Form1.mainProgramPath;
-                String path = System.IO.Path.Combine(sIconPath, "torneLinBatch.exe.config");
+                String path = System.IO.Path.Combine(torneLin.Form1.mainProgramPath, "torneLinBatch.exe.config");
 
                 XmlDocument ConfigurationSectionFileXml = new XmlDocument();
 
@@ -196,13 +194,13 @@ namespace appConfig
                 foreach (XmlNode node in nodes) // node = add
                 {
                     // Update the configuration value.
-                    if (((XmlNode)node.Attributes["key"]).Value == "DefaultType")
+                    if (node.Attributes["key"].Value == "DefaultType")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultType;
+                        node.Attributes["value"].Value = DefaultType;
                     }
-                    else if (((XmlNode)node.Attributes["key"]).Value == "DefaultWarehouse")
+                    else if (node.Attributes["key"].Value == "DefaultWarehouse")
                     {
-                        ((XmlNode)node.Attributes["value"]).Value = DefaultWarehouse;
+                        node.Attributes["value"].Value = DefaultWarehouse;
                     }
                 }
                 ConfigurationSectionFileXml.Save(path);

@@ -127,7 +127,7 @@ namespace torneLin
         /// </summary>
         private void getVersion()
         {
-            int v = (Int32)Environment.OSVersion.Version.Major;
+            int v = Environment.OSVersion.Version.Major;
 
             if (v.ToString() == "7" || Environment.OSVersion.Version.Major.ToString() == "6")
             {
@@ -257,7 +257,7 @@ namespace torneLin
                 // lines were lowercased on load. Wrapping and lowercasing the input lets it be
                 // compared with the first field as is. Example: typing 12 gives "12" with quotes,
                 // length 4.
-                string userInput = "\""+textBoxForm2Info.Text.ToString()+"\"";
+                string userInput = "\""+textBoxForm2Info.Text+"\"";
                 userInput = userInput.ToLower();
                 for (int i = 0; i < storedWorkList.Count; i++) // Loop through List with for
                 {
@@ -265,10 +265,9 @@ namespace torneLin
                     storedLine = storedLine.ToLower();
                     if (storedLine.Contains(userInput))
                     {
-                        string token = storedLine;
                         string[] tokens;
                         char[] seperator = { '\t' };
-                        tokens = token.Split(seperator);
+                        tokens = storedLine.Split(seperator);
 
                         string result;
                         string result2;
@@ -276,32 +275,31 @@ namespace torneLin
                         result = tokens[0];
                         result2 = tokens[1];
 
-                        string checkUser = userInput;
-                        int userLength = checkUser.Length;
-                        int storedLineLengthLength = result.Length;
+                        int userLength = userInput.Length;
+                        int resultLength = result.Length;
 
                         // The Contains test only narrows the candidates. An exact match needs the
                         // whole first field to equal the quoted input. For input 12, a line
                         // starting with "123" contains neither "12" in quotes nor a first field
                         // equal to it, so it never matches.
-                        if (checkUser == result && userLength==storedLineLengthLength)
+                        if (userInput == result && userLength==resultLength)
                         {
                             // The number is stored still in quotes. Only the label copies below
                             // have the quotes removed.
-                            foundworkOrderNumber = (result);
+                            foundworkOrderNumber = result;
 
                             // This removes the closing quote, then the opening one, so the quoted
                             // 1234 is shown as 1234. A field shorter than one character would
                             // throw here, and the catch would then report the file as empty.
-                            int removeSlashInEnd = result.Length-1;
-                            result = result.Remove(removeSlashInEnd,1);
+                            int removeQuoteInEnd = result.Length-1;
+                            result = result.Remove(removeQuoteInEnd,1);
                             result = result.Remove(0,1);
 
                             labelForm2Info1.Text = result;
                             foundworkOrderName = result2;
 
-                            int removeSlashInEnd2 = result2.Length - 1;
-                            result2 = result2.Remove(removeSlashInEnd2, 1);
+                            int removeQuoteInEnd2 = result2.Length - 1;
+                            result2 = result2.Remove(removeQuoteInEnd2, 1);
                             result2 = result2.Remove(0, 1);
 
                             labelForm2Info2.Text = result2;
@@ -374,7 +372,7 @@ namespace torneLin
 
                 // This uses the same quoted, lowercased form as workOrderLookup so that it can be
                 // compared with the first field.
-                string userInput = "\"" + textBoxForm2Info.Text.ToString() + "\"";
+                string userInput = "\"" + textBoxForm2Info.Text + "\"";
                 userInput = userInput.ToLower();
                 for (int i = 0; i < storedCustomersList.Count; i++) // Loop through List with for
                 {
@@ -382,10 +380,9 @@ namespace torneLin
                     storedLine = storedLine.ToLower();
                     if (storedLine.Contains(userInput))
                     {
-                        string token = storedLine;
                         string[] tokens;
                         char[] seperator = { '\t' };
-                        tokens = token.Split(seperator);
+                        tokens = storedLine.Split(seperator);
 
                         string result;
                         string result2;
@@ -393,27 +390,26 @@ namespace torneLin
                         result = tokens[0];
                         result2 = tokens[1];
 
-                        string checkUser = userInput;
-                        int userLength = checkUser.Length;
-                        int storedLineLengthLength = result.Length;
+                        int userLength = userInput.Length;
+                        int resultLength = result.Length;
 
                         // Unlike the job lookup, there is no break here. Every line whose first
                         // field equals the input runs receiversLookup.
-                        if (result == userInput && storedLineLengthLength==userLength)
+                        if (result == userInput && resultLength==userLength)
                         {
                             // This is kept in quotes on purpose. receiversLookup compares it with
                             // the quoted first field of RECEIVERS.CSV.
                             foundCustomerNumber = result;
 
-                            int removeSlashInEnd = result.Length - 1;
-                            result = result.Remove(removeSlashInEnd, 1);
+                            int removeQuoteInEnd = result.Length - 1;
+                            result = result.Remove(removeQuoteInEnd, 1);
                             result = result.Remove(0, 1);
 
                             labelForm2Info1.Text = result;
                             foundCustomerName = result2;
 
-                            int removeSlashInEnd2 = result2.Length - 1;
-                            result2 = result2.Remove(removeSlashInEnd2, 1);
+                            int removeQuoteInEnd2 = result2.Length - 1;
+                            result2 = result2.Remove(removeQuoteInEnd2, 1);
                             result2 = result2.Remove(0, 1);
 
                             labelForm2Info2.Text = result2;
@@ -467,10 +463,9 @@ namespace torneLin
                         // the equality test both work on quoted first fields.
                         if (storedLine.Contains(foundCustomerNumber))
                         {
-                            string token = storedLine;
                             string[] tokens;
                             char[] seperator = { '\t' };
-                            tokens = token.Split(seperator);
+                            tokens = storedLine.Split(seperator);
 
                             string result;
                             string result2;
@@ -480,10 +475,10 @@ namespace torneLin
 
                             //The next two variables check the lenght of the user input and stored list
                             //This is to make sure that no smaller number is stored in foundlists also
-                            int checkUser = foundCustomerNumber.Length;
-                            int storedLineLengthLength = result.Length;
+                            int userLength = foundCustomerNumber.Length;
+                            int resultLength = result.Length;
 
-                            if (result == foundCustomerNumber && checkUser == storedLineLengthLength)
+                            if (result == foundCustomerNumber && userLength == resultLength)
                             {
                                 buttonForm2Ok.Enabled = false;
                                 buttonForm2Cancel.Enabled = true;
@@ -755,7 +750,7 @@ namespace torneLin
 
                 // This matches the first field only, because order lines have no name field that
                 // is used. The stored number stays in quotes like the other lookups.
-                string userInput = "\"" + textBoxForm2Info.Text.ToString() + "\"";
+                string userInput = "\"" + textBoxForm2Info.Text + "\"";
                 userInput = userInput.ToLower();
                 for (int i = 0; i < storedOrdersList.Count; i++) // Loop through List with for
                 {
@@ -764,10 +759,9 @@ namespace torneLin
 
                     if (storedLine.Contains(userInput))
                     {
-                        string token = storedLine;
                         string[] tokens;
                         char[] seperator = { '\t' };
-                        tokens = token.Split(seperator);
+                        tokens = storedLine.Split(seperator);
 
                         string result1;
                         
@@ -775,16 +769,15 @@ namespace torneLin
                         result1 = tokens[0];
                        
                         
-                        string checkUser = userInput;
-                        int userLength = checkUser.Length;
-                        int storedLineLengthLength = result1.Length;
+                        int userLength = userInput.Length;
+                        int resultLength = result1.Length;
 
-                        if (checkUser == result1 && userLength==storedLineLengthLength)
+                        if (userInput == result1 && userLength==resultLength)
                         {
-                            foundOrderNumber = (result1);
+                            foundOrderNumber = result1;
                            
-                            int removeSlashInEnd1 = result1.Length - 1;
-                            result1 = result1.Remove(removeSlashInEnd1, 1);
+                            int removeQuoteInEnd1 = result1.Length - 1;
+                            result1 = result1.Remove(removeQuoteInEnd1, 1);
                             result1 = result1.Remove(0, 1);
 
                             labelForm2Info1.Text = result1;
@@ -835,10 +828,8 @@ namespace torneLin
                 foundReciever = foundReciever.Replace(" : ", ";");
 
                 string[] getReceiver;
-                string Receiver = foundReciever;
-                Receiver = Receiver.ToString();
                 char[] sep = { ';' };
-                getReceiver = Receiver.Split(sep);
+                getReceiver = foundReciever.Split(sep);
 
                 foundReceiverName = getReceiver[1];
                 foundReceiverNumber = getReceiver[0];

@@ -68,7 +68,7 @@ namespace torneLin
 			textBoxUrl2.Text = ConfigurationSettings.AppSettings["URL2"];
 			textBoxUserName.Text = ConfigurationSettings.AppSettings["UserName"];
 			textBoxPassword.Text = ConfigurationSettings.AppSettings["Password"];
-			this.textBoxDeviceNr.Text = ConfigurationSettings.AppSettings["deviceNr"];
+			this.textBoxDeviceNr.Text = ConfigurationSettings.AppSettings["DeviceNr"];
 			// Throws if DefaultMaxAmount is missing or not an integer, and NumericUpDown throws if
 			// it lies outside 1 to 1000000.
 			numMaxCount.Value = int.Parse(ConfigurationSettings.AppSettings["DefaultMaxAmount"]);
@@ -453,7 +453,7 @@ namespace torneLin
 			// Positional arguments, so the order must match SaveConfig. The Form1 type and
 			// warehouse values are written back as they are, because this screen does not edit
 			// them. Max quantity is saved as its decimal text, e.g. "250".
-			ConfigurationSettings.SaveConfig(textBoxUrl.Text.ToString(), textBoxUrl2.Text.ToString(), textBoxUserName.Text.ToString(), textBoxPassword.Text.ToString(), numMaxCount.Value.ToString(), Form1.type.ToString(), Form1.dWarehouse.ToString(), UseIsl, ShowPriceWithoutTax, QuickScan, UseKmReferenceOnJob, textBoxHideTypes.Text.ToString(), UseKgInBarcode, Form1.dWarehouse2.ToString(), textBoxDeviceNr.Text.ToString());
+			ConfigurationSettings.SaveConfig(textBoxUrl.Text, textBoxUrl2.Text, textBoxUserName.Text, textBoxPassword.Text, numMaxCount.Value.ToString(), Form1.type.ToString(), Form1.dWarehouse.ToString(), UseIsl, ShowPriceWithoutTax, QuickScan, UseKmReferenceOnJob, textBoxHideTypes.Text, UseKgInBarcode, Form1.dWarehouse2.ToString(), textBoxDeviceNr.Text);
 			// Saved values are not reloaded into the running program.
 			MessageBox.Show("Restart program for changes to take effect");
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using torneLin;
 using appConfig;
 
 
@@ -124,8 +123,8 @@ namespace torneLin
                 // no tab makes words[1] throw.
                 string[] words = itemValue.Split('\t');
 
-                string itemNumber = words[0].ToString().Replace("\"", "");
-                string itemName = words[1].ToString().Replace("\"", "");
+                string itemNumber = words[0].Replace("\"", "");
+                string itemName = words[1].Replace("\"", "");
 
                 // The node text "number : name" is what btnOK_Click passes to Form1 as foundItem,
                 // so Form1 must split it on this same separator.
